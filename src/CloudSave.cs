@@ -1,0 +1,14 @@
+using Crystal;
+using UnityEngine;
+
+/// <summary>
+/// Cloud-save panel that can be removed at runtime by calling Deactivate.
+/// </summary>
+public class CloudSave : MonoBehaviour {
+  public CloudSave() {
+  }
+
+  public void Deactivate() {
+    Destroy(gameObject);
+  }
+}
