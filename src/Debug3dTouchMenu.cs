@@ -49,11 +49,12 @@ public class Debug3dTouchMenu : BackMenu {
   }
 
   public void ClkSlider() {
+    PlayerControl.RunPressure = SldThreshold.value;
     SetThresholdText();
   }
 
   private void SetThresholdText() {
-    // Shows RunPressure, so the slider is expected to write that value before ClkSlider is called.
+    // Shows RunPressure, which ClkSlider sets from the slider first.
     TxtThreshold.text = PlayerControl.RunPressure.ToString();
   }
 }

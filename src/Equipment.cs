@@ -233,7 +233,8 @@ public class Equipment<T> {
   }
 
   public void Merge(BitArray ba) {
-    // OwnedCount is not recomputed and nothing is saved here.
     Owned.Or(ba);
+    RefreshOwned();
+    SaveOwned();
   }
 }

@@ -20,8 +20,6 @@ public class ObstacleLoop : Obstacle
     {
         base.Awake();
 
-        // The CycleTime zero check only runs when a curve is linked; with a missing curve a zero
-        // cycle is not caught here.
         CycleTime = Difficulty.RandLow( CycleMin, CycleMax );
 
         if ( Curve == null )
@@ -29,7 +27,8 @@ public class ObstacleLoop : Obstacle
             LogWrap.LogErrorFormat( "No curve linked on {0} - overridden to linear curve", name );
             Curve = (TweenCurve)Util.LoadResourceSO( "Curves/LoopLinear" );
         }
-        else if ( CycleTime == 0.0f )
+
+        if ( CycleTime == 0.0f )
         {
             LogWrap.LogErrorFormat("Cycle time of 0 detected on {0} - overridden to 3", name);
             CycleTime = 3.0f;

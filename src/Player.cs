@@ -48,6 +48,7 @@ public class Player : MonoBehaviour
         // Components are added per phase by events, so each phase only runs the behaviour it
         // needs.
         gameObject.AddComponent<PlayerAudio>();
+        gameObject.AddComponent<PlayerShield>();
 
         InitShadows();
     }

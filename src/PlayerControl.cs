@@ -5,7 +5,7 @@ public class PlayerControl : MonoBehaviour
 {
     //////////
     // VARS
-    public static float RunPressure { get; private set; }
+    public static float RunPressure { get; set; }
     /// <summary>
     /// The slow-run threshold is 16% of the highest pressure the device can report.
     /// </summary>

@@ -30,6 +30,8 @@ public class Shields : MonoBehaviour
 
 	public static bool UseShield { get; private set; }
 
+	public static bool Spent { get; private set; }   // A shield was spent on the latest play
+
 	public static int Mult
 	{
 		get { return Avatars.IsUnlockOwned(30) == true ? 2 : 1; }
@@ -62,6 +64,7 @@ public class Shields : MonoBehaviour
 	{
 		EventManager.OnShield += OnShield;
 		EventManager.OnPlay   += OnPlay;
+		EventManager.OnShieldShower += OnShieldShower;
 	}
 
 	/// <summary>
@@ -71,6 +74,7 @@ public class Shields : MonoBehaviour
 	{
 		EventManager.OnShield -= OnShield;
 		EventManager.OnPlay   -= OnPlay;
+		EventManager.OnShieldShower -= OnShieldShower;
 	}
 
 	/// <summary>
@@ -101,11 +105,20 @@ public class Shields : MonoBehaviour
 		PlayEquip(false);
 		// OnPlay spends at most one shield per game, and only when one is both switched on and
 		// available.
+		Spent = UseShield == true && Total > 0;
 		if (UseShield == true && Total > 0)
 			Subtract(1);
 		// Running out switches the shield off, so the next game does not try to spend one.
 		if (Total == 0)
 			UseShield = false;
+	}
+
+	/// <summary>
+	/// Each shield shower adds its amount, times Mult when it asks for the multiplier.
+	/// </summary>
+	void OnShieldShower(ShieldShowerEventArgs e)
+	{
+		Add(e.UseMult ? e.Amt * Mult : e.Amt);
 	}
 	#endregion
 

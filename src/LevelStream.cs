@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The stream of level chunks; only referenced as a field type.
+/// </summary>
+public class LevelStream : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Versus mode.
+/// </summary>
+public static class Versus
+{
+	public const string KoReasonTimer = "Timer";
+}
