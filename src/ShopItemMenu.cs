@@ -7,10 +7,7 @@ using UnityEngine.UI;
 public class ShopItemMenu : MonoBehaviour {
 	[SerializeField] Text TxtItem;
 
-	public ShopItem Item { get; private set; }
-
 	public void Set(ShopItem item) {
-		Item = item;
 		TxtItem.text = item.ToString();
 	}
 }

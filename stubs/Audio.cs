@@ -12,7 +12,7 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public AudioMixerGroup outputAudioMixerGroup;
         public bool isPlaying { get { return playing && !paused; } }
-        public void Play() { playing = clip != null; paused = false; time = 0; }
+        public void Play() { playing = clip != null; paused = false; }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
         public void Stop() { playing = paused = false; time = 0; }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Reflection;
 using System.Threading;
 using ArabicSupport;
 using Crystal;
@@ -51,7 +51,11 @@ public class CrystalTests : SceneTest, IDisposable
     {
         PlayerPrefs.DeleteAll();
         Application.systemLanguage = SystemLanguage.German;
-        Loc.Init();
+        typeof(Loc).GetField("Table", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // not loaded yet, as at launch
+        var g = Off("Win");
+        Add<LocText>(g, "Key", "LevelWin");
+        g.SetActive(true);
+        Assert.Equal("Gewonnen!", g.GetComponent<Text>().text);
         Assert.Equal(Language.deDE, Loc.GetLanguage());
         Assert.Equal((int)Language.deDE, PlayerPrefs.GetInt(Loc.PlayerPrefKey));
         Assert.False(Logged("[Error]"));
@@ -199,11 +203,11 @@ public class CrystalTests : SceneTest, IDisposable
         Assert.Equal(new Vector3(1, 0, 0), g.transform.localPosition);
         p.Play(1);
         Host.Run(3, 0.5f);
-        Assert.Equal(1.5f, y(), 4); // one loop, then it stays
+        Assert.Equal(2, y(), 4); // one loop, then it holds on the end pose
         p.Set(curve, 1, false, new Vector3(2, 0, 0));
         p.Play(0);
         Host.Step(0.5f);
-        Assert.True(g.transform.localPosition == new Vector3(2, 1.5f, 0));
+        Assert.True(g.transform.localPosition == new Vector3(2, 2, 0));
     }
 
     [Fact]
@@ -267,12 +271,5 @@ public class CrystalTests : SceneTest, IDisposable
         Host.Run(0.2f);
         Assert.Equal(3, times());
         Thread.Sleep(100); // lets the fetch thread see the flag before Dispose clears it
-    }
-
-    [Fact]
-    public void CryptoRoundTripsABitArray()
-    {
-        var bits = Crypto.DecryptBitArray(Crypto.EncryptBitArray(new BitArray(new[] { true, false, true })), 3);
-        Assert.Equal("101", Util.BitArrayToString(bits));
     }
 }

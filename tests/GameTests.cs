@@ -137,8 +137,8 @@ public class GameTests : SceneTest
         GM(); var c = Canvas();
         Hud().ClkBuy();
         var m = c.GetComponentInChildren<ShopMenu>(); var bar = m.GetComponent<Scrollbar>();
-        Assert.Equal(new[] { ShopItem.Shield10, ShopItem.Shield100, ShopItem.Shield1000 }, m.GetComponentsInChildren<ShopItemMenu>().Select(i => i.Item));
-        Assert.Equal(("Shield10", 1), (m.GetComponentInChildren<Text>().text, MainCanvas.GetBackCount()));
+        Assert.Equal(new[] { "Shield10", "Shield100", "Shield1000" }, m.GetComponentsInChildren<ShopItemMenu>().Select(i => i.GetComponent<Text>().text));
+        Assert.Equal(1, MainCanvas.GetBackCount());
         Host.Step(); Assert.Equal(1, bar.value);
         Host.Step(); Assert.Equal(0, bar.value);
         int n = 0; Action f = () => n++;
@@ -191,13 +191,18 @@ public class GameTests : SceneTest
     {
         var m = Obst<MoverLoop>(null, false, "CycleMin", 0f, "CycleMax", 0f, "EndPosOffset", new Vector3(6, 0, 0));
         Assert.True(Logged("No curve linked") && Logged("Cycle time of 0"));
-        var r = Obst<RotatorLoop>(null, false, "Curve", Resources.Load("Curves/LoopLinear"), "CycleMin", 2f, "CycleMax", 2f, "EndRotOffset", new Vector3(0, 80, 0));
-        Host.Step();
+        var r = Obst<RotatorLoop>(null, false, "Curve", Resources.Load("Curves/LoopLinear"), "CycleMin", 1f, "CycleMax", 2f, "EndRotOffset", new Vector3(0, 80, 0));
+        var src = new GameObject("Node").AddComponent<AudioSource>(); // starts after the loop
+        src.clip = AudioClip.Create("Loop", 4000, 1, 1000, false);
+        Host.Set(r, "AudNode", src.gameObject.AddComponent<AudioNode>());
+        Host.Step(0);
         float x = m.transform.position.x, y = r.transform.eulerAngles.y;
+        Assert.Equal(y / 80 * 4, src.time, 3); // the start phase of the 4 s clip
         Host.Run(0.5f);
-        // Linear: a 3 s cycle goes 1/6 of the way in 0.5 s, a 2 s one a quarter.
+        // Linear: a 3 s cycle goes 1/6 of the way in 0.5 s; the pitch is CycleMin / CycleTime, so the
+        // rotator's 1 / pitch s cycle turns 40 * pitch degrees.
         Assert.Equal(1, (m.transform.position.x - x + 6) % 6, 3);
-        Assert.Equal(20, (r.transform.eulerAngles.y - y + 80) % 80, 2);
+        Assert.Equal(40 * src.pitch, (r.transform.eulerAngles.y - y + 80) % 80, 2);
     }
 
     [Fact]
@@ -262,6 +267,9 @@ public class GameTests : SceneTest
         Microphone.Feed(Enumerable.Repeat(0.8f, 1024).ToArray()); Assert.Equal(3.5f, run(), 3);
         Settings.Mode = GameMode.Normal;
         Input.SetTouches();
+        DebugInput.MoveSlow = true; Assert.Equal(1.5f, run(), 3);
+        DebugInput.MoveSlow = false; DebugInput.MoveNorm = true; Assert.Equal(3.5f, run(), 3);
+        DebugInput.MoveNorm = false;
         TutorialMove.Autorun = true; Assert.Equal(3.5f, run(), 3);
         FireKnockout(); Assert.Equal(0, run());
         FireRevive(); Assert.Equal(3.5f, run(), 3);
@@ -374,7 +382,7 @@ public class GameTests : SceneTest
         b.onClick.Invoke(); Assert.Equal(goal * 100, Coins.Total);
         Assert.False(Quest.IsAvailable());
         Assert.Equal(DateTime.Now.Hour >= 5 && DateTime.Now.Hour < 18, Logged("A new quest is ready!"));
-        Host.Run(2); Assert.StartsWith("2:59:5", t.text);
+        Host.Run(55); Assert.Equal("2:59:06", t.text); // refreshed once a second
     }
 
     [Fact]

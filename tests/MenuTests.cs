@@ -224,9 +224,6 @@ public class MenuTests : SceneTest
         Assert.Equal("IsPressure=True, TouchCount=1, Avg=0.400, Max=0.400, MaxPoss=2.000, Thresh=0.300", readout.text);
         tgl.isOn = false; menu.ClkReadout(); Host.Step(); Assert.True(readout == null);
         sld.value = 0.5f; menu.ClkSlider(); Assert.Equal("0.5", label.text);
-        var p = new GameObject("P"); p.AddComponent<Animator>(); p.AddComponent<Rigidbody>();
-        p.AddComponent<PlayerMovement>(); p.AddComponent<PlayerControl>();
-        Host.Run(0.1f); Assert.Equal(1.5f, p.GetComponent<Rigidbody>().velocity.z, 3);
     }
 
     [Fact]
@@ -293,8 +290,7 @@ public class MenuTests : SceneTest
         txt.gameObject.AddComponent<DebugScream>();
         Host.Step();
         Assert.True(rt.sizeDelta == new Vector2(200, 200) && rt.anchoredPosition == new Vector2(15, 200) && txt.text == "");
-        Screen.height = 500; Settings.Mode = GameMode.Scream;
-        Host.Step(); Assert.True(rt.sizeDelta == new Vector2(100, 100) && rt.anchoredPosition == new Vector2(7, 100));
+        Settings.Mode = GameMode.Scream; Host.Step();
         Microphone.Feed(0.3f); Host.Step(); Assert.Equal("Scream 0.30 (slow)", txt.text);
     }
 

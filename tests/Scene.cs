@@ -55,7 +55,9 @@ public static class Ntp
     public static void Start()
     {
         if (Server != null) { return; }
-        var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 123));
+        UdpClient udp;
+        try { udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 123)); }
+        catch (SocketException) { return; } // taken: README's chrony answers there instead
         Server = new Thread(() =>
         {
             while (true)

@@ -57,7 +57,7 @@ namespace Crystal
         // Text
         public static string Get(string key)
         {
-            return Get(key, Lang);
+            return Get(key, GetLanguage());
         }
 
         /// <summary>
@@ -103,6 +103,7 @@ namespace Crystal
 
         public static Language GetLanguage()
         {
+            if (Table == null) { Init(); }
             return Lang;
         }
 

@@ -48,6 +48,7 @@ namespace Crystal
                 // Time advances after the yield, so the first frame always shows the curve start.
                 elapsed += Time.deltaTime;
             }
+            if (loops > 0) { UpdateAnim(LoopTime); }
         }
 
         public void ResetAnim()

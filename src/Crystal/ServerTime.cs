@@ -79,7 +79,7 @@ namespace Crystal
                                 // Fixed offsets assume the reply format shown; any other layout
                                 // throws and counts as a failed attempt.
                                 string timePart = response.Substring(7, 17); // e.g. "16-12-21 11:46:20"
-                                svt = DateTime.ParseExact(timePart, "yy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
+                                svt = DateTime.ParseExact(timePart, "yy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal);
                                 logWrap.AppendFormat("Server time in UTC from {0} is {1}. ", ServerAddrTcp, svt.ToString("u"));
                                 logWrap.AppendFormat("Trimmed server response text: '{0}'\n", response.Trim());
                             }
