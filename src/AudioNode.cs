@@ -41,8 +41,10 @@ public class AudioNode : MonoBehaviour {
   private void Mute(MuteEventArgs e) {
     if (Cat == e.Cat) {
       if (e.Mute) {
-        // A second mute in a row saves zero, so unmute would stay silent.
-        RunVol = Src.volume;
+        // A second mute in a row keeps the volume saved by the first.
+        if (Src.volume != 0) {
+          RunVol = Src.volume;
+        }
         Src.volume = 0;
       } else {
         Src.volume = RunVol;

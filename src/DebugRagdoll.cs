@@ -57,6 +57,8 @@ public class DebugRagdoll : MonoBehaviour {
       if (rail && rbody == RagdollRoot) {
         rbody.useGravity = false;
         rbody.isKinematic = true;
+      } else if (rbody == RagdollRoot) {
+        rbody.useGravity = true;
       }
     }
     foreach (Collider col in RagdollCol) {

@@ -18,6 +18,15 @@ public class MoverLoop : ObstacleLoop
         EndPos      = StartPos + EndPosOffset;
     }
 
+    public override void Reset( Vector3 pos, Quaternion rot )
+    {
+        // A recycled mover loops from its new spawn position.
+        StartPos    = pos;
+        EndPos      = StartPos + EndPosOffset;
+
+        base.Reset( pos, rot );
+    }
+
     protected override void FixedUpdate()
     {
         base.FixedUpdate();

@@ -9,9 +9,9 @@ using Crystal;
 /// </summary>
 public class Quest:IncentiveTimed {
 	/// <summary>
-	/// Keep this static so we know cooldown
-	/// in active session even if quest is
-	/// refreshed & parent incentive is reset.
+	/// Last activation in this session; it is saved
+	/// under KeyLastActivation, which the countdown
+	/// reads, so it also holds after a restart.
 	/// </summary>
 	private static DateTime LastActivation;
 	/// <summary>
@@ -45,11 +45,11 @@ public class Quest:IncentiveTimed {
 	IEnumerator UpdateProperties() {
 		while (gameObject != null)
 		{
-			// Completion is checked against the stored key, but the countdown uses the static
-			// LastActivation. When remaining is 0 or less, the text is left as it is.
+			// Completion and the countdown both read the stored key, so the countdown also shows
+			// after a restart. When remaining is 0 or less, the text is left as it is.
 			if (!IncentiveTimed.IsCooldownComplete(KeyLastActivation, Cooldown))
 			{
-				int remaining = IncentiveTimed.CooldownRemaining(LastActivation, Cooldown);
+				int remaining = IncentiveTimed.CooldownRemaining(new DateTime(long.Parse(PlayerPrefs.GetString(KeyLastActivation))), Cooldown);
 				if (remaining > 0)
 				{
 					// For example, 3725 s shows as 1 h 2 m 5 s.

@@ -20,6 +20,15 @@ public class RotatorLoop : ObstacleLoop
         EndRot      = StartRot + EndRotOffset;
     }
 
+    public override void Reset( Vector3 pos, Quaternion rot )
+    {
+        // A recycled rotator turns from its new spawn rotation.
+        StartRot    = rot.eulerAngles;
+        EndRot      = StartRot + EndRotOffset;
+
+        base.Reset( pos, rot );
+    }
+
     protected override void FixedUpdate()
     {
         base.FixedUpdate();

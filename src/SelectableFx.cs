@@ -56,6 +56,7 @@ public class SelectableFx : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		{
 			IsDown = true;
 			ShiftIcon(IsDown);
+			PlaySfx(true);
 		}
 	}
 

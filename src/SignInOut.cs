@@ -48,7 +48,7 @@ public class SignInOut : MonoBehaviour
 			Destroy(gameObject);
 		else if (Application.platform == RuntimePlatform.IPhonePlayer && SocialManager.IsAuth)
 			Destroy(gameObject);
-		else if (Application.platform == RuntimePlatform.Android)
+		else
 		{
 			if (SocialManager.IsAuth)
 				LocSign.SetKey(KeySignOut);

@@ -33,13 +33,16 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A sign-in service: the local user signs in at once when asked.</summary>
+    /// <summary>A sign-in service: the local user signs in at once when asked, unless the host refuses it.</summary>
     public static class Social
     {
+        /// <summary>Host: whether a sign-in succeeds.</summary>
+        public static bool Accept = true;
+
         public sealed class LocalUser
         {
             public bool authenticated { get; internal set; }
-            public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) { callback(true); } }
+            public void Authenticate(Action<bool> callback) { authenticated = Accept; if (callback != null) { callback(Accept); } }
         }
 
         public static readonly LocalUser localUser = new LocalUser();
@@ -51,7 +54,7 @@ namespace UnityEngine
 
         public static void SignOut() { localUser.authenticated = false; }
 
-        internal static void HostReset() { SignOut(); }
+        internal static void HostReset() { SignOut(); Accept = true; }
     }
 }
 

@@ -203,6 +203,9 @@ public class GameTests : SceneTest
         // rotator's 1 / pitch s cycle turns 40 * pitch degrees.
         Assert.Equal(1, (m.transform.position.x - x + 6) % 6, 3);
         Assert.Equal(40 * src.pitch, (r.transform.eulerAngles.y - y + 80) % 80, 2);
+        m.Reset(new Vector3(20, 0, 0), Quaternion.identity); r.Reset(Vector3.zero, Quaternion.Euler(0, 200, 0));
+        Host.Step(); // recycled: both loop from their new spawn pose
+        Assert.InRange(m.transform.position.x, 20, 26); Assert.InRange(r.transform.eulerAngles.y, 200, 280);
     }
 
     [Fact]
@@ -375,6 +378,7 @@ public class GameTests : SceneTest
         g.AddComponent<Image>(); g.AddComponent<IncentiveImg>();
         Add<Quest>(g, "BtnIncentive", b, "LocIncentive", g.AddComponent<LocText>());
         g.SetActive(true); Assert.Equal("Quest: " + QuestTracker.Status, t.text);
+        Host.Step(); Assert.Equal("3:00:00", t.text); // the first quest's cooldown, saved before this run
         string[] st = QuestTracker.Status.Split(' ', '/');
         int goal = int.Parse(st[2]);
         for (int i = 0; i < goal; i++) { FireKnockoutDetailed(new KnockoutEventArgs(st[0])); }

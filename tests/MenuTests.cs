@@ -130,7 +130,7 @@ public class MenuTests : SceneTest
         Func<SignInOut> sign = () =>
         {
             var o = Off("Sign");
-            var s = Add<SignInOut>(o, "BtnSign", o.AddComponent<Button>(), "ImgSign", o.AddComponent<Image>(), "LocSign", o.AddComponent<LocText>(), "SprAos", new Sprite());
+            var s = Add<SignInOut>(o, "BtnSign", o.AddComponent<Button>(), "ImgSign", o.AddComponent<Image>(), "LocSign", Add<LocText>(o, "Key", "SignIn"), "SprAos", new Sprite());
             o.SetActive(true); Host.Step();
             return s;
         };
@@ -142,6 +142,9 @@ public class MenuTests : SceneTest
         g.ClkSign(); Host.Run(2.9f); Assert.True(SocialManager.IsAuth && !btn.interactable && txt.text == "Please wait...");
         Host.Run(0.2f); Assert.True(txt.text == "Sign out" && btn.interactable);
         g.ClkSign(); Host.Run(3.1f); Assert.True(txt.text == "Sign in" && !SocialManager.IsAuth);
+        Application.platform = RuntimePlatform.IPhonePlayer; Social.Accept = false;
+        g = sign(); g.ClkSign(); Host.Run(3.1f); Assert.Equal("Sign in", g.GetComponent<Text>().text); // failed: offered again
+        Social.Accept = true; g.ClkSign(); Host.Run(3.1f); Assert.True(g == null && SocialManager.IsAuth);
     }
 
     [Fact]
