@@ -113,10 +113,10 @@ public class PrizeMachine:MonoBehaviour {
 		// 0.5 s.
 		RewardModel.transform.localScale = Vector3.zero;
 
-		PropScale scaler = RewardModel.AddComponent<PropScale>() as PropScale;
+		PropScale scaler = RewardModel.AddComponent<PropScale>();
 		scaler.Set(SpawnCurve, 0.5f, false, Vector3.one * 1.5f);
 		scaler.Play(1);
-		PropRotate spinner = RewardModel.AddComponent<PropRotate>() as PropRotate;
+		PropRotate spinner = RewardModel.AddComponent<PropRotate>();
 		spinner.Set(new Vector3(0f, 45f, 0f));
 	}
 

@@ -23,7 +23,7 @@ public class ShopMenu : BackMenu {
 
 	public void Populate(ShopItem[] items, string offerwallPid = null) {
 		for (int i = 0; i < items.Length; i++) {
-			GameObject clone = Instantiate(PfbShopItemMenu.gameObject) as GameObject;
+			GameObject clone = Instantiate(PfbShopItemMenu.gameObject);
 			// worldPositionStays false keeps the prefab's layout values under the panel.
 			clone.transform.SetParent(PnlShopItems, false);
 			ShopItemMenu shopItemMenu = clone.GetComponent<ShopItemMenu>();

@@ -77,7 +77,7 @@ namespace Crystal
                 // Expects root "localisation" holding "blob" elements, each with a "key" child and
                 // one child per language named by the enum value, e.g. <enUS>. Key match is case
                 // sensitive.
-                var results = ((XContainer)Table.Element(LocName)).Elements(BlobName).
+                var results = Table.Element(LocName).Elements(BlobName).
                     Where(blob => { return blob.Element(KeyName).Value.Equals(key); }).
                     Select(blob => { return blob.Element(langString).Value; }).ToArray();
                 if (results.Length == 0) { LogWrap.LogErrorFormat("No localisation string found for Lang='{0}' and Key='{1}'", langString, key); }
