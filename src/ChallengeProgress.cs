@@ -8,9 +8,6 @@ using UnityEngine;
 public class ChallengeProgress : MonoBehaviour {
   private LocText LocChallenge;
 
-  public ChallengeProgress() {
-  }
-
   void Awake() {
     LocChallenge = GetComponent<LocText>();
     Refresh();

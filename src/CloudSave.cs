@@ -5,9 +5,6 @@ using UnityEngine;
 /// Cloud-save panel that can be removed at runtime by calling Deactivate.
 /// </summary>
 public class CloudSave : MonoBehaviour {
-  public CloudSave() {
-  }
-
   public void Deactivate() {
     Destroy(gameObject);
   }

@@ -11,7 +11,4 @@ public class CurrencyIcon : MonoBehaviour {
   public Image         ImgIcon;
   public TweenCollection TwnFx;
   public TweenCollection TwnIcon;
-
-  public CurrencyIcon() {
-  }
 }
