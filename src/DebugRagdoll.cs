@@ -88,9 +88,8 @@ public class DebugRagdoll : MonoBehaviour {
 
   private void CopyRagdoll(GameObject pfbRig) {
     if (pfbRig != null) {
-      string name = pfbRig.name;
       // Expects a child named like the prefab as the spawn point; throws if absent.
-      Transform trans = transform.Find(name).transform;
+      Transform trans = transform.Find(pfbRig.name);
       GameObject obj = Instantiate(pfbRig, trans.position, trans.rotation);
       obj.transform.parent = transform;
       // Skinned mesh is rebound to the copied rig so it deforms with the ragdoll.

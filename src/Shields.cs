@@ -199,8 +199,7 @@ public class Shields : MonoBehaviour
 	/// </summary>
 	public static bool CanSubtract(int num)
 	{
-		int tmp = Total - num;
-		return tmp >= 0;
+		return Total - num >= 0;
 	}
 
 	/// <summary>
