@@ -40,11 +40,11 @@ public class WinPrize:Incentive {
 	}
 	
 	public static bool IsAvailable() {
-		bool defaultAvatarUnused = !Avatars.IsUnlockOwned(1);
+		bool firstPrizeUnowned = !Avatars.IsUnlockOwned(1);
 		bool enoughCoins = Coins.Total >= CoinsReq;
 		// There is a 25% chance of being offered even without enough coins.
 		bool wonByChance = UnityEngine.Random.Range(0f, 1f) < 0.25f;
-		return defaultAvatarUnused || enoughCoins || wonByChance;
+		return firstPrizeUnowned || enoughCoins || wonByChance;
 	}
 	
 	private void RefreshCoinsToGo() {

@@ -206,7 +206,7 @@ namespace Crystal
             return output;
         }
 
-        // Rightward-to-leftward language support (only implemented for Arabic)
+        // Right-to-left language support (only implemented for Arabic)
         public static bool IsRightToLeft()
         {
             return IsRightToLeft(Lang);

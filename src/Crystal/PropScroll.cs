@@ -25,7 +25,7 @@ namespace Crystal
             }
             Rend.materials = Mats; // Required
 
-            if(LogWrap.DbgPropAnim) { LogWrap.LogFormat(LogCat.PropAnim, "PropOffset: Offset {0}, Time {1}", Offset.ToString("F3"), Time.time); }
+            if(LogWrap.DbgPropAnim) { LogWrap.LogFormat(LogCat.PropAnim, "PropScroll: Offset {0}, Time {1}", Offset.ToString("F3"), Time.time); }
         }
     }
 }

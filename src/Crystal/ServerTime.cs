@@ -156,11 +156,11 @@ namespace Crystal
                     intPart = SwapEndianness(intPart);
                     fractPart = SwapEndianness(fractPart);
                     // Fraction in units of 1/2^32 second, e.g. 0x80000000 gives 500 ms.
-                    ulong millisecondsSinceMin = (intPart * 1000) + ((fractPart * 1000) / 0x100000000L);
-                    logWrap.AppendLineFormat("Secs {0:n0}. Fraction {1:n0}. Ms from DateTime.MinValue is {2:n0}.", intPart, fractPart, millisecondsSinceMin);
+                    ulong millisecondsSinceNtpBase = (intPart * 1000) + ((fractPart * 1000) / 0x100000000L);
+                    logWrap.AppendLineFormat("Secs {0:n0}. Fraction {1:n0}. Ms from NtpBase is {2:n0}.", intPart, fractPart, millisecondsSinceNtpBase);
 
                     // Construct time
-                    if (millisecondsSinceMin > 0) { svt = NtpBase.AddMilliseconds((long)millisecondsSinceMin); }
+                    if (millisecondsSinceNtpBase > 0) { svt = NtpBase.AddMilliseconds((long)millisecondsSinceNtpBase); }
                 }
                 catch (Exception e)
                 {
