@@ -19,7 +19,7 @@ public class Obstacle : ThemedAsset
     protected Rigidbody Rbody;
     protected bool IsPlatform;
 
-    protected Vector3 ResetPos      = new Vector3( 0.0f, 0.0f, 0.0f );
+    protected Vector3 ResetPos      = Vector3.zero;
     protected Quaternion ResetRot   = Quaternion.identity;
 
 

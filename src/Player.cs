@@ -93,7 +93,7 @@ public class Player : MonoBehaviour
         // The pose is reset here so each game starts at the same place whatever the intro left.
         transform.position  = Player.StartPos;
         transform.rotation  = Player.StartRot;
-        transform.localScale= new Vector3( 1.0f, 1.0f, 1.0f );
+        transform.localScale= Vector3.one;
     }
 
     void InitShadows()
