@@ -16,7 +16,7 @@ public abstract class IncentiveTimed:Incentive {
 	/// True when nothing is saved under the key yet.
 	/// </summary>
 	public static bool IsCooldownComplete(string key, int secs) {
-		return !PlayerPrefs.HasKey(key) || CooldownRemaining(new DateTime(long.Parse(PlayerPrefs.GetString(key))), secs) <= 0;
+		return !PlayerPrefs.HasKey(key) || CooldownRemaining(GetLastActivation(key), secs) <= 0;
 	}
 
 	/// <summary>
@@ -24,6 +24,13 @@ public abstract class IncentiveTimed:Incentive {
 	/// </summary>
 	public static int CooldownRemaining(DateTime last, int secs) {
 		return (int)Math.Ceiling((last.AddSeconds(secs) - Now).TotalSeconds);
+	}
+
+	/// <summary>
+	/// The last activation saved under the key, which must exist.
+	/// </summary>
+	public static DateTime GetLastActivation(string key) {
+		return new DateTime(long.Parse(PlayerPrefs.GetString(key)));
 	}
 
 	public static void SetLastActivation(string key, DateTime time) {

@@ -49,7 +49,7 @@ public class Quest:IncentiveTimed {
 			// after a restart. When remaining is 0 or less, the text is left as it is.
 			if (!IncentiveTimed.IsCooldownComplete(KeyLastActivation, Cooldown))
 			{
-				int remaining = IncentiveTimed.CooldownRemaining(new DateTime(long.Parse(PlayerPrefs.GetString(KeyLastActivation))), Cooldown);
+				int remaining = IncentiveTimed.CooldownRemaining(GetLastActivation(KeyLastActivation), Cooldown);
 				if (remaining > 0)
 				{
 					// For example, 3725 s shows as 1 h 2 m 5 s.
