@@ -106,7 +106,7 @@ public class Shields : MonoBehaviour
 		// OnPlay spends at most one shield per game, and only when one is both switched on and
 		// available.
 		Spent = UseShield == true && Total > 0;
-		if (UseShield == true && Total > 0)
+		if (Spent)
 			Subtract(1);
 		// Running out switches the shield off, so the next game does not try to spend one.
 		if (Total == 0)
